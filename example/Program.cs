@@ -71,6 +71,8 @@ public static class Program
                 case "plot":
                     ((GuiGraphScript)Component(typeof(GuiGraphScript))).AddPlotPoint(int.Parse(words[1]));
                     break;
+                case "":
+                    break;
                 case "show":
                     Show(output);
                     break;

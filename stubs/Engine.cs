@@ -27,6 +27,7 @@ namespace UnityEngine
             Input.axes.Clear();
             Input.click = false;
             Input.rightHeld = false;
+            Input.mousePosition = Vector3.zero;
             Random.generator = new System.Random(0);
         }
 

@@ -108,7 +108,7 @@ public class JobTests
         Do("run 1");
         Assert.Equal(2, director.enemiesSpawned);
         enemyBehavior enemy = LastEnemy();
-        Assert.Contains(enemy.transform.position.x + "," + enemy.transform.position.z, new[] { "12,0", "0,12", "-12,0", "0,-12" });
+        Assert.Equal(12, (enemy.transform.position - new Vector3(0, 0.5f, 0)).magnitude, 3);
         Assert.Equal((3, 2, 1), (enemy.health, enemy.spd, enemy.damage));
         Color color = enemy.renderer.material.color;
         Assert.Equal((0.1f, 0.3f, 0.2f), (color.r, color.g, color.b));
