@@ -21,6 +21,7 @@ public static class Levels
         enemy.AddComponent(new Collider());
         enemy.AddComponent(new enemyBehavior { explosion = explosion.transform });
         GameObject bullet = Engine.Prefab("Bullet");
+        bullet.tag = "bullet";
         bullet.AddComponent(new Rigidbody());
         bullet.AddComponent(new Collider { radius = 0.1f });
         bullet.AddComponent(new Renderer());

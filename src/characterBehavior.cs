@@ -124,22 +124,20 @@ public class characterBehavior : MonoBehaviour {
             // Grab new behavior
             enemyBehavior script = (enemyBehavior)hit.gameObject.GetComponent(typeof(enemyBehavior));
 
-            // Player health
-            health = health - UnityEngine.Mathf.FloorToInt(Mathf.Round(script.damage));
-
             // Damage Falloff
             timeTillHit = (Time.timeSinceLevelLoad - timeLastHit); // Amount of time between enemy hits the player
 
-            // Later enemies of this director are not changed; only this already-destroyed enemy's
-            // damage value is scaled.
+            // Scales this enemy's damage before it is taken off the player's health.
             if((script.damage > 1)  &&  (timeLastHit < timeTillHit))
             {
                 // Reduce Damage
                 script.damage = script.damage * (timeLastHit/timeTillHit);
             }
 
-            // timeLastHit is set to the gap between hits, not to a timestamp.
-            timeLastHit = timeTillHit;
+            // Player health
+            health = health - UnityEngine.Mathf.FloorToInt(Mathf.Round(script.damage));
+
+            timeLastHit = Time.timeSinceLevelLoad;
 
             //Reset once health depleted
             if(health <= 0)

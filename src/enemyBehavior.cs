@@ -65,13 +65,17 @@ public class enemyBehavior : MonoBehaviour {
     public virtual void OnCollisionEnter(Collision collision)
     {
         
+        // Only a bullet counts as a hit.
+        if (collision.gameObject.tag != "bullet")
+        {
+            return;
+        }
+
         GameObject director = GameObject.Find("Director");
         directorBehavior DirectorScript = (directorBehavior)director.gameObject.GetComponent(typeof(directorBehavior));
-        // Every collision counts as a hit, whatever the object is, including contact with the
-        // player or another enemy.
         DirectorScript.shotsHit = DirectorScript.shotsHit + 1;
 
-        // Health falls by one per collision, so health 3 takes three hits.
+        // Health falls by one per hit, so health 3 takes three hits.
         if(--health <= 0)
         {
             timeLived = Time.timeSinceLevelLoad - createdTime; //See how long we know long the enemy has been alive

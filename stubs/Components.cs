@@ -123,6 +123,7 @@ namespace UnityEngine
 
     public class Collision
     {
+        public GameObject gameObject;
     }
 
     public class ControllerColliderHit

@@ -94,7 +94,7 @@ namespace UnityEngine
         }
 
         // Bodies move by their velocity; colliders that first touch, one of them with a Rigidbody,
-        // send OnCollisionEnter to the scripts of both.
+        // send OnCollisionEnter, with the other object, to the scripts of both.
         static void Physics(List<GameObject> objects)
         {
             List<Collider> colliders = new List<Collider>();
@@ -126,8 +126,8 @@ namespace UnityEngine
                     }
                     else if (touching.Add((a, b)))
                     {
-                        Send(a.gameObject, "OnCollisionEnter", new Collision());
-                        Send(b.gameObject, "OnCollisionEnter", new Collision());
+                        Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                        Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
                     }
                 }
             }

@@ -137,6 +137,8 @@ public class JobTests
         directorBehavior director = Get<directorBehavior>("Director");
         enemyBehavior enemy = Spawn();
         enemy.health = 2;
+        enemy.OnCollisionEnter(new Collision { gameObject = GameObject.Find("Character") });
+        Assert.Equal((1f, 2f), (director.shotsHit, enemy.health));
         for (int shot = 0; shot < 2; shot++)
         {
             Vector3 aim = Get<Camera>("Main Camera").WorldToScreenPoint(enemy.transform.position);
@@ -155,9 +157,9 @@ public class JobTests
     {
         Start(ToGame);
         enemyBehavior enemy = Spawn();
-        enemy.damage = 2.6f;
+        enemy.damage = 0.6f;
         Touch(enemy);
-        Assert.Equal(7, Get<characterBehavior>("Character").health);
+        Assert.Equal(9, Get<characterBehavior>("Character").health);
         Assert.DoesNotContain(enemy.gameObject, Engine.scene);
     }
 

@@ -23,10 +23,11 @@ public class RuleTests
     {
         Start(ToGame);
         directorBehavior director = Get<directorBehavior>("Director");
+        Collision shot = new Collision { gameObject = Get<shootingBehavior>("Character").newBullet.gameObject };
         enemyBehavior enemy = Spawn();
         Do("run 50");
         float first = Time.timeSinceLevelLoad - enemy.createdTime;
-        enemy.OnCollisionEnter(null);
+        enemy.OnCollisionEnter(shot);
         Assert.Equal(first / 2, director.averageEnemyDeathTime, 4);
         Assert.Equal(1, director.spd);
         Assert.Equal(1, director.health);
@@ -34,7 +35,7 @@ public class RuleTests
         enemy = Spawn();
         Do("run 100");
         float second = Time.timeSinceLevelLoad - enemy.createdTime;
-        enemy.OnCollisionEnter(null);
+        enemy.OnCollisionEnter(shot);
         float average = (first / 2 + second) / 2;
         Assert.Equal(average, director.averageEnemyDeathTime, 4);
         Assert.Equal(average / (first / 2), director.spd, 4);
@@ -42,7 +43,7 @@ public class RuleTests
         Do("run 2000");
         enemy = Spawn();
         director.health = 10;
-        enemy.OnCollisionEnter(null);
+        enemy.OnCollisionEnter(shot);
         Assert.Equal(2, director.health);
     }
 
@@ -51,25 +52,24 @@ public class RuleTests
     {
         Start(ToGame, "run 49");
         characterBehavior player = Get<characterBehavior>("Character");
-        enemyBehavior enemy = Spawn();
-        enemy.damage = 4;
-        Touch(enemy);
-        Assert.Equal(6, player.health);
-        Assert.Equal(0, enemy.damage);
+        Touch(Spawn());
+        Assert.Equal(9, player.health);
         Assert.Equal(1.02f, player.timeLastHit, 3);
 
         Do("run 150");
-        enemy = Spawn();
+        enemyBehavior enemy = Spawn();
         enemy.damage = 3;
         Touch(enemy);
-        Assert.Equal(3, player.health);
         Assert.Equal(3 * 1.02f / player.timeTillHit, enemy.damage, 3);
+        Assert.Equal(8, player.health);
+        Assert.Equal(1.02f + player.timeTillHit, player.timeLastHit, 3);
 
         Do("run 10");
         enemy = Spawn();
         enemy.damage = 2;
         Touch(enemy);
         Assert.Equal(2, enemy.damage);
+        Assert.Equal(6, player.health);
     }
 
     [Fact]
