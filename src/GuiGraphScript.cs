@@ -38,9 +38,9 @@ public class GuiGraphScript : MonoBehaviour
 		{
 			for (int x = 0; x < texture.width; x++) 
 			{
-				Color idk = Color.white;
-				idk.a = 0.1f;
-				texture.SetPixel (x, y, idk);
+				Color color = Color.white;
+				color.a = 0.1f;
+				texture.SetPixel (x, y, color);
 			}
 		}
 
@@ -48,17 +48,17 @@ public class GuiGraphScript : MonoBehaviour
 		// DRAW X-AXIS
 		for (int x = graphXOffset; x < graphWidth; x++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (x, graphYOffset, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (x, graphYOffset, color);
 		}
 		
 		// DRAW Y-AXIS
 		for (int y = graphYOffset; y < graphHeight; y++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (graphXOffset, y, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (graphXOffset, y, color);
 		}
 		
 		texture.Apply();
@@ -78,9 +78,9 @@ public class GuiGraphScript : MonoBehaviour
 		{
 			for (int x = 0; x < texture.width; x++) 
 			{
-				Color idk = Color.white;
-				idk.a = 0.1f;
-				texture.SetPixel (x, y, idk);
+				Color color = Color.white;
+				color.a = 0.1f;
+				texture.SetPixel (x, y, color);
 			}
 		}
 
@@ -88,17 +88,17 @@ public class GuiGraphScript : MonoBehaviour
 		// DRAW X-AXIS
 		for (int x = graphXOffset; x < graphWidth; x++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (x, graphYOffset, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (x, graphYOffset, color);
 		}
 		
 		// DRAW Y-AXIS
 		for (int y = graphYOffset; y < graphHeight; y++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (graphXOffset, y, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (graphXOffset, y, color);
 		}
 		
 		// DRAW FLOW DATA
@@ -133,9 +133,9 @@ public class GuiGraphScript : MonoBehaviour
 				break;
 			
 			// DRAW UPPER BOUNDARY
-			Color idk = Color.green;
-			idk.a = 1f;
-			texture.SetPixel (xStart, yStart, idk);
+			Color color = Color.green;
+			color.a = 1f;
+			texture.SetPixel (xStart, yStart, color);
 			
 			xStart++;
 			yStart++;
@@ -148,9 +148,9 @@ public class GuiGraphScript : MonoBehaviour
 		
 		for (int i = 0; i<data; i++)
 		{
-			Color idk = Color.red;
-			idk.a = 1f;
-			texture.SetPixel (xStart, count, idk);
+			Color color = Color.red;
+			color.a = 1f;
+			texture.SetPixel (xStart, count, color);
 			
 			count++;
 		}

@@ -51,9 +51,9 @@ public class GuiGraphStory : MonoBehaviour
 		{
 			for (int x = 0; x < texture.width; x++) 
 			{
-				Color idk = Color.white;
-				idk.a = 0.1f;
-				texture.SetPixel (x, y, idk);
+				Color color = Color.white;
+				color.a = 0.1f;
+				texture.SetPixel (x, y, color);
 			}
 		}
 		
@@ -61,17 +61,17 @@ public class GuiGraphStory : MonoBehaviour
 		// DRAW X-AXIS
 		for (int x = graphXOffset; x < graphWidth; x++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (x, graphYOffset, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (x, graphYOffset, color);
 		}
 		
 		// DRAW Y-AXIS
 		for (int y = graphYOffset; y < graphHeight; y++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (graphXOffset, y, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (graphXOffset, y, color);
 		}
 		
 		texture.Apply();
@@ -111,9 +111,9 @@ public class GuiGraphStory : MonoBehaviour
 		{
 			for (int x = 0; x < texture.width; x++) 
 			{
-				Color idk = Color.white;
-				idk.a = 0.1f;
-				texture.SetPixel (x, y, idk);
+				Color color = Color.white;
+				color.a = 0.1f;
+				texture.SetPixel (x, y, color);
 			}
 		}
 		
@@ -121,17 +121,17 @@ public class GuiGraphStory : MonoBehaviour
 		// DRAW X-AXIS
 		for (int x = graphXOffset; x < graphWidth; x++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (x, graphYOffset, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (x, graphYOffset, color);
 		}
 		
 		// DRAW Y-AXIS
 		for (int y = graphYOffset; y < graphHeight; y++) 
 		{
-			Color idk = Color.black;
-			idk.a = 1f;
-			texture.SetPixel (graphXOffset, y, idk);
+			Color color = Color.black;
+			color.a = 1f;
+			texture.SetPixel (graphXOffset, y, color);
 		}
 		
 		// DRAW FLOW DATA
@@ -185,9 +185,9 @@ public class GuiGraphStory : MonoBehaviour
 				break;
 			
 			// DRAW UPPER BOUNDARY
-			Color idk = Color.green;
-			idk.a = 1f;
-			texture.SetPixel (xStart, yStart, idk);
+			Color color = Color.green;
+			color.a = 1f;
+			texture.SetPixel (xStart, yStart, color);
 			
 			xStart++;
 			yStart++;

@@ -69,8 +69,8 @@ public class characterBehavior : MonoBehaviour {
     public virtual void LateUpdate()
     {
         // Overkill Meter
-        GameObject maniaText = GameObject.Find("OverkillBar"); //Find GUI element with name
-        GUITexture guiRef = (GUITexture)maniaText.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
+        GameObject overkillBar = GameObject.Find("OverkillBar"); //Find GUI element with name
+        GUITexture guiRef = (GUITexture)overkillBar.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
 
         // Overkill Charging and Elimination
         float barChange = guiRef.pixelInset.width + 10 * Time.deltaTime;

@@ -15,8 +15,8 @@ public class mainMenuGUI : MonoBehaviour {
     /// </summary>
     public virtual void OnGUI() //Called every frame.
     {
-        GameObject character = GameObject.Find("Credits"); //Find GUI element with name
-        GUITexture creditsRef = (GUITexture)character.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
+        GameObject credits = GameObject.Find("Credits"); //Find GUI element with name
+        GUITexture creditsRef = (GUITexture)credits.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
 
         // If buttons up
         if (ShowButton == true)

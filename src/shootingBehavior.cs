@@ -31,8 +31,8 @@ public class shootingBehavior : MonoBehaviour {
         }
 
         // Overkill Meter
-        GameObject maniaText = GameObject.Find("OverkillBar"); //Find GUI element with name
-        GUITexture guiRef = (GUITexture)maniaText.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
+        GameObject overkillBar = GameObject.Find("OverkillBar"); //Find GUI element with name
+        GUITexture guiRef = (GUITexture)overkillBar.gameObject.GetComponent(typeof(GUITexture)); //Get component reference
 
         // Controlling Player click spam
         if (Input.GetMouseButtonDown(0) == false && (Input.GetMouseButton(1) == false || guiRef.pixelInset.width <= 5 || cooldown == true)) // This line controls the overkill meter
