@@ -36,11 +36,9 @@ public class SpawningBehavior : MonoBehaviour {
 
                 //Spawn Object, get ref for editing manually.
 
-                Transform objectRef = null; //Create empty reference.
-
                 // The prefab must carry an enemyBehavior component, otherwise enemyScript below is
                 // null.
-                objectRef = Instantiate(prefabToSpawn, transform.position, Quaternion.identity) as Transform;
+                Transform objectRef = Instantiate(prefabToSpawn, transform.position, Quaternion.identity) as Transform;
 
                 //Set perameters on object after instatiate
                 enemyBehavior enemyScript = (enemyBehavior)objectRef.gameObject.GetComponent(typeof(enemyBehavior)); //Get enemy behavior on new object
@@ -61,6 +59,6 @@ public class SpawningBehavior : MonoBehaviour {
     {
         // The random part is scaled by 100 and back, e.g. spawnTimeRandom 2 gives an extra between
         // 0 and 2 seconds.
-        spawnTimer = spawnTime + (Random.Range(0, spawnTimeRandom * 100) / 100f); ;
+        spawnTimer = spawnTime + (Random.Range(0, spawnTimeRandom * 100) / 100f);
     }
 }

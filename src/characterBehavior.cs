@@ -135,7 +135,7 @@ public class characterBehavior : MonoBehaviour {
             }
 
             // Player health
-            health = health - UnityEngine.Mathf.FloorToInt(Mathf.Round(script.damage));
+            health = health - Mathf.Round(script.damage);
 
             timeLastHit = Time.timeSinceLevelLoad;
 

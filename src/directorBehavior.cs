@@ -57,12 +57,10 @@ public class directorBehavior : MonoBehaviour {
 
                 //Spawn Object, get ref for editing manually.
                 
-                Transform objectRef = null; //Create empty reference.
-
                 // RANDOM SPAWNER
                 int spawnChance = (1 + (Random.Range(0, 4)));
 
-                object spawnRef = null;
+                GameObject spawnRef = null;
                 if (spawnChance == 1)
                 {
                     spawnRef = GameObject.Find("Spawner_1");
@@ -82,7 +80,7 @@ public class directorBehavior : MonoBehaviour {
 
                 // Needs scene objects named Spawner_1 to Spawner_4; a missing one makes this line
                 // throw.
-                objectRef = Instantiate(prefabToSpawn, (spawnRef as GameObject).transform.position, Quaternion.identity) as Transform;
+                Transform objectRef = Instantiate(prefabToSpawn, spawnRef.transform.position, Quaternion.identity) as Transform;
 
                 //Set perameters on object after instatiate
                 // COUNT SPAWNED ENEMY

@@ -50,8 +50,7 @@ public class enemyBehavior : MonoBehaviour {
 
     public virtual void Update()
     {
-        GameObject character = null;
-        character = GameObject.Find("Character");
+        GameObject character = GameObject.Find("Character");
 
         // Move towards the player
         if(character.transform.position.y < 2)   // Player is not falling
@@ -79,7 +78,7 @@ public class enemyBehavior : MonoBehaviour {
         if(--health <= 0)
         {
             timeLived = Time.timeSinceLevelLoad - createdTime; //See how long we know long the enemy has been alive
-            Transform effect = Instantiate(explosion, transform.position, Quaternion.identity) as Transform;
+            Instantiate(explosion, transform.position, Quaternion.identity);
             Destroy(gameObject, 0.1f);
 
             // Increase number of enemies player has killed
