@@ -159,11 +159,11 @@ public class GuiGraphStory : MonoBehaviour
 		// DRAW BAR GRAPH
 		DrawBar((int)(barXPos+graphXOffset), 1+graphYOffset, 80, gray);
 		
-		// Once the bar passes graphDataLength it is pinned at column 100 rather than wrapping back
-		// to the start.
+		// Once the bar passes graphDataLength it is pinned there rather than wrapping back to the
+		// start.
 		if(barXPos > (graphDataLength))
 		{
-			barXPos = 100;
+			barXPos = graphDataLength;
 		}
 		else
 		{
