@@ -4,13 +4,12 @@ using UnityScript.Lang;
 /// <summary>
 /// Keeps a rolling window of bar heights and redraws them as one-pixel-wide red columns on a
 /// 128x128 texture every frame.
-/// </summary>
-[System.Serializable]
-/// <summary>
+/// 
 /// Gui graph script.
 /// 
 /// Created by referencing http://www.unifycommunity.com/wiki/index.php?title=DrawingOnTextures
 /// </summary>
+[System.Serializable]
 public class GuiGraphScript : MonoBehaviour
 {
 	public Texture2D texture;  

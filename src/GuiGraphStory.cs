@@ -4,13 +4,12 @@ using UnityScript.Lang;
 /// <summary>
 /// Draws a fixed three-part curve each frame plus a gray marker bar that sweeps across it at
 /// barMovePace columns per frame.
-/// </summary>
-[System.Serializable]
-/// <summary>
+/// 
 /// Gui graph story.
 /// 
 /// Created by referencing http://www.unifycommunity.com/wiki/index.php?title=DrawingOnTextures
 /// </summary>
+[System.Serializable]
 public class GuiGraphStory : MonoBehaviour
 {
 	public Texture2D texture;  
